@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Builds ProcessLauncher once and runs it as a user does, one case per job.
 t=$(mktemp -d); trap 'rm -rf "$t"' EXIT
-dotnet build src -o "$t/bin" -v q >/dev/null || exit 1
+dotnet build src -o "$t/bin" -v q || exit 1
 pl=$t/bin/ProcessLauncher n=plwait$$ pass=0 fail=0
 ok() { if [ $? = 0 ]; then pass=$((pass+1)); else fail=$((fail+1)); echo "FAIL: $1"; fi; }
 poll() { for _ in {1..100}; do "$@" && return; sleep 0.1; done; false; }
